@@ -25,6 +25,6 @@ public class rewardedVideoSc : MonoBehaviour , IuserInIcentivizedCallback {
 
 	public void EarnCoinsClicked()
 	{
-		TenlogixAds.showVideoAd (null);
+		TenlogixAds.showVideoAd (this);
 	}
 }
