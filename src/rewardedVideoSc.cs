@@ -7,7 +7,6 @@ public class rewardedVideoSc : MonoBehaviour , IuserInIcentivizedCallback {
 
     void Start()
     {
-        int countercoin = PlayerPrefs.GetInt("Coins", 0);
         GameObject.Find("coinsText").GetComponent<Text>().text = PlayerPrefs.GetInt("Coins", 0).ToString();
     }
 
