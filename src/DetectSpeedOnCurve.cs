@@ -34,11 +34,11 @@ public class DetectSpeedOnCurve : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	}
-	void OnTriggerEnter(Collider CurveObject){
-		if(CurveObject.tag == "Caution"){
+	void OnTriggerEnter(Collider col){
+		if(col.tag == "Caution"){
 			CautionText.SetActive(true);
 		}
-		else if(CurveObject.tag == "Curve"){
+		else if(col.tag == "Curve"){
 			if(sceneName=="desert"){
 				// In the desert, a curve taken at speed 15 or more derails the train.
 				if(gameObject.GetComponent<SWS.splineMove>().getCurrentSpeed() >=15)
@@ -54,7 +54,7 @@ public class DetectSpeedOnCurve : MonoBehaviour {
 				}
 			}
 		}
-		else if(CurveObject.tag=="Crash"){
+		else if(col.tag=="Crash"){
 			if(!Stations.cityStationDone){	
 				GameObject Exp=Instantiate(Explosion,BarriorAnim[BarriorCount].transform.position,Quaternion.identity) as GameObject;
 				Exp.SetActive(true);
@@ -62,7 +62,7 @@ public class DetectSpeedOnCurve : MonoBehaviour {
 			}
 		}
 		
-		else if(CurveObject.name == "StationCaution"){
+		else if(col.name == "StationCaution"){
 			StationCaution.SetActive(true);
 			// Jungle has no barrier animation here, so the index is left alone.
 			if(!Jungle){
@@ -89,14 +89,14 @@ public class DetectSpeedOnCurve : MonoBehaviour {
 		// Scaled time: at timeScale 0.23 this is about 1 s real time, and at 0.15 about 1.5 s.
 		yield return new WaitForSeconds(0.23f);
 		if(sceneName=="desert"){
-			Component[] forces  =GameObject.Find("Train Full").GetComponentsInChildren<Rigidbody>();
-			foreach (Rigidbody rBod in forces)
+			Rigidbody[] bodies  =GameObject.Find("Train Full").GetComponentsInChildren<Rigidbody>();
+			foreach (Rigidbody rBod in bodies)
 				rBod.isKinematic = true;
 			// Normal speed comes back once the slow-motion crash is over.
 			Time.timeScale = 1f;
 			foreach(Transform trans in GameObject.Find("Train Full").transform){
 				GameObject Exp=Instantiate(Explosion,trans.position,Quaternion.identity) as GameObject;
-				Exp.gameObject.SetActive(true);
+				Exp.SetActive(true);
 			}	
 		}
 		else if(sceneName=="city"){
@@ -110,12 +110,12 @@ public class DetectSpeedOnCurve : MonoBehaviour {
 		OnScreenButtons.SetActive(false);
 		if(sceneName=="desert"){
 		// Joints are removed so the cars fly apart instead of staying linked.
-		Component[] F  =GameObject.Find("Train Full").GetComponentsInChildren<CharacterJoint>();
-		foreach (CharacterJoint _g in F)
-			Destroy(_g);
+		CharacterJoint[] joints  =GameObject.Find("Train Full").GetComponentsInChildren<CharacterJoint>();
+		foreach (CharacterJoint joint in joints)
+			Destroy(joint);
 		
-		Component[] forces  =GameObject.Find("Train Full").GetComponentsInChildren<Rigidbody>();
-		foreach (Rigidbody rb in forces){
+		Rigidbody[] bodies  =GameObject.Find("Train Full").GetComponentsInChildren<Rigidbody>();
+		foreach (Rigidbody rb in bodies){
 			// Every child rigidbody must carry a splineMove, or this throws.
 			rb.gameObject.GetComponent<SWS.splineMove>().Stop();
 			rb.isKinematic = false;
