@@ -12,9 +12,9 @@ public class CharactersFollow : MonoBehaviour {
 		transform.position = Vector3.MoveTowards(transform.position, target.position, step);
 		
 	}
-	void OnTriggerEnter(Collider CurveObject){
+	void OnTriggerEnter(Collider col){
 		print("ColliderEnter");
-		if(CurveObject.gameObject.name=="Station"){
+		if(col.gameObject.name=="Station"){
 			Debug.Log("CharactersEnter");
 			gameObject.SetActive(false);
 		}
