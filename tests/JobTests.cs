@@ -8,7 +8,7 @@ using static DesertLevel;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of ../shared/jobs.md, each on a clean scene of the engine stand-in.
+// One test for each thing the game does, each on a clean scene of the engine stand-in.
 public class JobTests {
 	readonly StringWriter output = new StringWriter();
 
